@@ -57,11 +57,11 @@ namespace Quavelix.Data
         {
             if (isXmlDatabase)
             {
-                return "Quavelix-v1.xml";
+                return XmlDatabaseInstance.DatabaseFileName;
             }
             else
             {
-                return "Quavelix-v1.db";
+                return DatabaseInstance.DatabaseFileName;
             }
         }
 
