@@ -4,7 +4,6 @@ using Quavelix.Data.Entities;
 using log4net;
 using NDatabase;
 using NDatabase.Api;
-using NDatabase.Api.Query;
 
 namespace Quavelix.Data
 {
@@ -45,8 +44,7 @@ namespace Quavelix.Data
             // enumerate after it closes.
             using (IOdb odb = OdbFactory.Open(DataFileManager.Instance.DatabaseFileFullName))
             {
-                IObjectSet<Subject> subjects = odb.QueryAndExecute<Subject>();
-                list.AddRange(subjects);
+                list.AddRange(odb.QueryAndExecute<Subject>());
             }
 
             return list;

@@ -46,14 +46,12 @@ namespace Quavelix.Data
             {
                 return new XmlDatabaseInstance();
             }
-            XmlDatabaseInstance result;
             var xmlSerializer = new XmlSerializer(typeof(XmlDatabaseInstance));
             using (var streamReader = new StreamReader(filename))
             using (var xmlReader = XmlReader.Create(streamReader))
             {
-                result = (XmlDatabaseInstance)xmlSerializer.Deserialize(xmlReader);
+                return (XmlDatabaseInstance)xmlSerializer.Deserialize(xmlReader);
             }
-            return result;
         }
     }
 }
